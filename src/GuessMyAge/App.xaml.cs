@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Navigation;
 using Microsoft.Advertising.Mobile.UI;
 using Microsoft.Phone.Controls;
-using Microsoft.Phone.Info;
 using Microsoft.Phone.Shell;
 using GuessMyAge.Common;
 using FlurryWP7SDK;
