@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using GuessMyAge.Data;
 using GuessMyAge;
 using StandIn;
 using Xunit;
@@ -52,6 +53,61 @@ namespace GuessMyAge.Tests
             Assert.True(PhoneHost.Tap("Correct"));
             Assert.Equal("[Yes] Step 1 [No]", Lines[3]);
             Assert.NotEmpty(Tiles);
+        }
+
+        [Fact]
+        public void SuspendedGameResumesOnTheSameStepAndEndsOnTheAge()
+        {
+            for (int round = 0; round < 2; round++)
+                PhoneHost.Tap(Tiles.Contains(23) ? "Yes" : "No");
+            string[] before = Lines;
+
+            PhoneHost.Suspend();
+            PhoneHost.Resume();
+
+            Assert.Equal(before, Lines);
+            PlayTo(23);
+            Assert.Contains("Your age is 23", Lines);
+        }
+
+        [Fact]
+        public void ReminderShowsOnceAcrossRelaunchWhileGlobalStartsFresh()
+        {
+            PlayTo(5);
+            PhoneHost.Tap("Correct");
+            Assert.Contains(Lines, line => line.Contains("rate this app"));
+            App.Global.ImageTemplates.Clear();
+
+            PhoneHost.Close();
+            PhoneHost.Launch<App>();
+
+            Assert.True(App.Settings.ReminderIsAlreadyShowed);
+            Assert.Equal(new Global().ImageTemplates, App.Global.ImageTemplates);
+            PlayTo(5);
+            PhoneHost.Tap("Correct");
+            Assert.DoesNotContain(Lines, line => line.Contains("rate this app"));
+        }
+
+        [Fact]
+        public void AnalyticsLogsSessionsPageVisitsAndUnhandledErrors()
+        {
+            var log = new StringWriter();
+            Console.SetError(log);
+            try
+            {
+                PhoneHost.Launch<App>();
+                PhoneHost.Suspend();
+                PhoneHost.Resume();
+                App.Global.ImageTemplates.Clear();
+                PlayTo(9);
+                Assert.Throws<ArgumentOutOfRangeException>(() => PhoneHost.Tap("Correct"));
+            }
+            finally
+            {
+                Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
+            }
+            string session = "flurry: StartSession " + App.ApiKeyValue + "\nflurry: SetVersion 3.56\nflurry: LogEvent /View/MainPage.xaml (timed)\n";
+            Assert.StartsWith(session + "flurry: EndTimedEvent /View/MainPage.xaml\n" + session + "flurry: LogError UnhandledException: ", log.ToString().Replace("\r", ""));
         }
     }
 }

@@ -24,8 +24,10 @@ namespace GuessMyAge
 
             // Инит модели
             InitOrLoad<MainPageModel>();
-            // Runs before RefreshGui, which draws whatever MakeStep leaves in the model.
-            _model.MakeStep(false);
+            // A new game draws its first numbers here; a restored one keeps those on screen when it was
+            // suspended. Runs before RefreshGui, which draws whatever MakeStep leaves in the model.
+            if (_model.SelectedNumbers.Count == 0)
+                _model.MakeStep(false);
             RefreshGui();
         }
 
