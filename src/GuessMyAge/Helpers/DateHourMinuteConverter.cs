@@ -4,7 +4,7 @@ using System.Windows.Data;
 namespace GuessMyAge.Helpers
 {
     /// <summary>
-    /// Shows only the date part, using the general short format. The time shown is always midnight.
+    /// Shows the date with its hour and minute, using the general short format.
     /// </summary>
     public class DateHourMinuteConverter : IValueConverter
     {
@@ -14,7 +14,7 @@ namespace GuessMyAge.Helpers
         {
             var date = (DateTime)value;
             // Throws if value is not a DateTime, including null.
-            return string.Format("{0:g}", date.Date);
+            return string.Format("{0:g}", date);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
