@@ -12,7 +12,6 @@ using System.Xml.Linq;
 using Microsoft.Advertising.Mobile.UI;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
-using Telerik.Windows.Controls;
 
 namespace StandIn
 {
