@@ -53,10 +53,11 @@ namespace Microsoft.Phone.Controls
                 return false;
             }
             var args = new NavigationEventArgs(mode);
+            // As on the phone, the source already names the new page when the old page is left.
+            CurrentSource = source;
             (Content as PhoneApplicationPage)?.OnNavigatedFrom(args);
             var page = (PhoneApplicationPage)Activator.CreateInstance(pageType);
             page.State = state;
-            CurrentSource = source;
             Content = page;
             page.OnNavigatedTo(args);
             foreach (FrameworkElement element in PhoneHost.Tree(page))

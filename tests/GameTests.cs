@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows;
 using GuessMyAge.Data;
 using GuessMyAge;
 using StandIn;
@@ -96,6 +97,9 @@ namespace GuessMyAge.Tests
             try
             {
                 PhoneHost.Launch<App>();
+                ((App)Application.Current).RootFrame.Navigate(new Uri("/GuessMyAge.Tests;component/StatePage.xaml", UriKind.Relative));
+                PhoneHost.Close();
+                PhoneHost.Launch<App>();
                 PhoneHost.Suspend();
                 PhoneHost.Resume();
                 App.Global.ImageTemplates.Clear();
@@ -107,7 +111,9 @@ namespace GuessMyAge.Tests
                 Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
             }
             string session = "flurry: StartSession " + App.ApiKeyValue + "\nflurry: SetVersion 3.56\nflurry: LogEvent /View/MainPage.xaml (timed)\n";
-            Assert.StartsWith(session + "flurry: EndTimedEvent /View/MainPage.xaml\n" + session + "flurry: LogError UnhandledException: ", log.ToString().Replace("\r", ""));
+            string statePage = "/GuessMyAge.Tests;component/StatePage.xaml";
+            Assert.StartsWith(session + "flurry: EndTimedEvent /View/MainPage.xaml\nflurry: LogEvent " + statePage + " (timed)\nflurry: EndTimedEvent " + statePage + "\n"
+                + session + "flurry: EndTimedEvent /View/MainPage.xaml\n" + session + "flurry: LogError UnhandledException: ", log.ToString().Replace("\r", ""));
         }
     }
 }

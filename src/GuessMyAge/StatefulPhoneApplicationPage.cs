@@ -21,6 +21,7 @@ namespace GuessMyAge
     public class StatefulPhoneApplicationPage : PhoneApplicationPage
     {
         protected BaseModel _baseModel;
+        private string _pageName;
 
         protected void InitOrLoad<T>() where T : BaseModel, new()
         {
@@ -301,9 +302,9 @@ namespace GuessMyAge
         {
             base.OnNavigatedTo(e);
             // The page URI is the analytics event name. The same name ends the timed event in
-            // OnNavigatedFrom.
-            var name = (((App)Application.Current).RootFrame.CurrentSource).ToString();
-            FlurryWP7SDK.Api.LogEvent(name, new List<Parameter>(), true);
+            // OnNavigatedFrom, where the frame's source already names the next page.
+            _pageName = (((App)Application.Current).RootFrame.CurrentSource).ToString();
+            FlurryWP7SDK.Api.LogEvent(_pageName, new List<Parameter>(), true);
 
             // On a new page, the state dictionary will be
             // populated from the PageState. So there's no 
@@ -320,8 +321,7 @@ namespace GuessMyAge
         protected override void OnNavigatedFrom(NavigationEventArgs e)
         {
             base.OnNavigatedFrom(e);
-            var name = (((App)Application.Current).RootFrame.CurrentSource).ToString();
-            FlurryWP7SDK.Api.EndTimedEvent(name, new List<Parameter>());
+            FlurryWP7SDK.Api.EndTimedEvent(_pageName, new List<Parameter>());
 
             SaveControlState(this);
             SaveFocusState(this);
