@@ -92,12 +92,13 @@ namespace GuessMyAge.Tests
         [Fact]
         public void AnalyticsLogsSessionsPageVisitsAndUnhandledErrors()
         {
+            string statePage = "/GuessMyAge.Tests;component/StatePage.xaml";
             var log = new StringWriter();
             Console.SetError(log);
             try
             {
                 PhoneHost.Launch<App>();
-                ((App)Application.Current).RootFrame.Navigate(new Uri("/GuessMyAge.Tests;component/StatePage.xaml", UriKind.Relative));
+                ((App)Application.Current).RootFrame.Navigate(new Uri(statePage, UriKind.Relative));
                 PhoneHost.Close();
                 PhoneHost.Launch<App>();
                 PhoneHost.Suspend();
@@ -111,7 +112,6 @@ namespace GuessMyAge.Tests
                 Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
             }
             string session = "flurry: StartSession " + App.ApiKeyValue + "\nflurry: SetVersion 3.56\nflurry: LogEvent /View/MainPage.xaml (timed)\n";
-            string statePage = "/GuessMyAge.Tests;component/StatePage.xaml";
             Assert.StartsWith(session + "flurry: EndTimedEvent /View/MainPage.xaml\nflurry: LogEvent " + statePage + " (timed)\nflurry: EndTimedEvent " + statePage + "\n"
                 + session + "flurry: EndTimedEvent /View/MainPage.xaml\n" + session + "flurry: LogError UnhandledException: ", log.ToString().Replace("\r", ""));
         }
