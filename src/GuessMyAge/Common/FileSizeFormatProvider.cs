@@ -88,7 +88,7 @@ namespace GuessMyAge.Common
 
             // "fs3" yields precision "3", and plain "fs" defaults to 2. Separators follow the
             // current culture through N.
-            string precision = format.Substring(2);
+            string precision = format.Substring(fileSizeFormat.Length);
             if (String.IsNullOrEmpty(precision)) precision = "2";
             return String.Format("{0:N" + precision + "}{1}", size, suffix);
         }
