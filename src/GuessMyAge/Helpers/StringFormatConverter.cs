@@ -16,7 +16,7 @@ namespace GuessMyAge.Helpers
                 var str = parameter as string;
                 if (str == "ToUpper")
                     return value.ToString().ToUpper();
-                return string.Format(parameter as string, value);
+                return string.Format(str, value);
             }
 
             return value;
