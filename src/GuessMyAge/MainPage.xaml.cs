@@ -20,7 +20,7 @@ namespace GuessMyAge
         {
             InitializeComponent();
             // Заголовок приложения
-            tbTitle.Text = global::Data.Config.ApplicationTitle;
+            tbTitle.Text = Config.ApplicationTitle;
 
             // Инит модели
             InitOrLoad<MainPageModel>();
@@ -54,9 +54,9 @@ namespace GuessMyAge
                 // StepNumber is zero-based but shown to the player from 1.
                 tbStep.Text = (_model.StepNumber + 1).ToString();
             }
-            tbIsThere.Visibility = !isEnd ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
-            tbYourAgeIs.Visibility = isEnd ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
-            tbResult.Visibility = isEnd ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
+            tbIsThere.Visibility = !isEnd ? Visibility.Visible : Visibility.Collapsed;
+            tbYourAgeIs.Visibility = isEnd ? Visibility.Visible : Visibility.Collapsed;
+            tbResult.Visibility = isEnd ? Visibility.Visible : Visibility.Collapsed;
 
             btnYes.Content = isEnd ? "Correct" : "Yes";
             btnNo.Content = isEnd ? "Incorrect" : "No";
@@ -95,7 +95,7 @@ namespace GuessMyAge
 
             ImageBrush ib = new ImageBrush();
             BitmapImage bi = new BitmapImage();
-            bi.UriSource = new Uri(_model.ImageTemplate, System.UriKind.Relative);
+            bi.UriSource = new Uri(_model.ImageTemplate, UriKind.Relative);
             ib.ImageSource = bi;
             grid.Background = ib;
             grid.VerticalAlignment = VerticalAlignment.Center;
@@ -103,9 +103,9 @@ namespace GuessMyAge
             grid.Width = 80;
             grid.Height = 80;
 
-            TextBlock textblock = new System.Windows.Controls.TextBlock();
+            TextBlock textblock = new TextBlock();
             textblock.Text = number.ToString();
-            textblock.Foreground = new SolidColorBrush(System.Windows.Media.Colors.Black);
+            textblock.Foreground = new SolidColorBrush(Colors.Black);
             textblock.FontSize = 30;
             textblock.FontWeight = FontWeights.Bold;
             textblock.VerticalAlignment = VerticalAlignment.Center;
